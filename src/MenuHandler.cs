@@ -288,6 +288,7 @@ public class MenuHandler : MonoBehaviour
 	
 	public void OnNameInput()
 	{
+		DotsManager.friendName = UIInput.current.value;
 	}
 	
 	public void OnEasyClick()
