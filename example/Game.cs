@@ -14,6 +14,13 @@ public static class Game
     static UIInput nameInput;
     public static DotsManager Dots;
     public static MenuHandler Menu;
+    // The text component that each Arabic text script writes into, as its scene object holds it.
+    static readonly Dictionary<string, Type> textHolders = new Dictionary<string, Type>
+    {
+        { "Fix3dTextCS", typeof(TextMesh) },
+        { "FixGUITextCS", typeof(GUIText) },
+        { "SetArabicTextExample", typeof(GUIText) },
+    };
 
     /// <summary>
     /// Loads the start-up scene and runs frames until Main has loaded and started.
@@ -111,7 +118,8 @@ public static class Game
     }
 
     /// <summary>
-    /// Runs one command: click NAME [VALUE], tap N, opponent N, wait S, show NAME or lines.
+    /// Runs one command: click NAME [VALUE], tap N, opponent N, text COMPONENT TEXT, wait S, show NAME
+    /// or lines.
     /// </summary>
     public static void Execute(string line)
     {
@@ -138,6 +146,9 @@ public static class Game
                     break;
                 case "opponent":
                     Dots.UpdateAIMove(int.Parse(words[1]));
+                    break;
+                case "text":
+                    Text(words[1], words.Length > 2 ? words[2] : "");
                     break;
                 case "wait":
                     Player.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
@@ -195,6 +206,26 @@ public static class Game
             }
         }
         Console.WriteLine("unknown handler: " + handler);
+    }
+
+    /// <summary>
+    /// Places an Arabic text script with its text on a new scene object, runs one frame (its Start)
+    /// and prints what it wrote into the object's text component.
+    /// </summary>
+    static void Text(string script, string text)
+    {
+        Type holder;
+        if (!textHolders.TryGetValue(script, out holder))
+        {
+            Console.WriteLine("unknown text component: " + script);
+            return;
+        }
+        GameObject gameObject = new GameObject(script);
+        Component textComponent = gameObject.AddComponent(holder);
+        Component fixer = gameObject.AddComponent(typeof(DotsManager).Assembly.GetType(script));
+        fixer.GetType().GetField("text").SetValue(fixer, text);
+        Player.Frame();
+        Console.WriteLine(holder.GetField("text").GetValue(textComponent));
     }
 
     static void Show(string name)

@@ -221,16 +221,10 @@ public class JobTests
     public void ArabicTextComponentsShapeTheirTextOnStart()
     {
         Play.Start();
-        GameObject mesh = new GameObject("Mesh", typeof(TextMesh), typeof(Fix3dTextCS));
-        mesh.GetComponent<Fix3dTextCS>().text = "سلام 12";
-        GameObject gui = new GameObject("Gui", typeof(GUIText), typeof(FixGUITextCS));
-        gui.GetComponent<FixGUITextCS>().text = "سلام";
-        GameObject example = new GameObject("Example", typeof(GUIText), typeof(SetArabicTextExample));
-        example.GetComponent<SetArabicTextExample>().text = "سلام";
-        Player.Frame();
-        Assert.Equal("\u0661\u0662 \uFEE1\uFEFC\uFEB3", mesh.GetComponent<TextMesh>().text);
-        Assert.Equal("\uFEE1\uFEFC\uFEB3", gui.GetComponent<GUIText>().text);
-        Assert.EndsWith("سلام\n\nWill appear correctly as:\n\uFEE1\uFEFC\uFEB3", example.GetComponent<GUIText>().text);
+        Assert.Equal("\u0661\u0662 \uFEE1\uFEFC\uFEB3\n", Play.Run("text Fix3dTextCS سلام 12"));
+        Assert.Equal("\uFEE1\uFEFC\uFEB3\n", Play.Run("text FixGUITextCS سلام"));
+        Assert.EndsWith("سلام\n\nWill appear correctly as:\n\uFEE1\uFEFC\uFEB3\n", Play.Run("text SetArabicTextExample سلام"));
+        Assert.Equal("unknown text component: Nothing\n", Play.Run("text Nothing x"));
     }
 
     [Fact]
