@@ -116,7 +116,7 @@ public class AI
 						if(!isFirstStepTaken)
 						{
 							isFirstStepTaken = true;
-							i = 0;
+							i = -1;
 						}
 					}
 				}
