@@ -351,6 +351,8 @@ public class DotsManager : MonoBehaviour {
 		numOfStars = 0;
 		_numOfboxesOfPlayer = 0;
 		_numOfboxesOfAI = 0;
+		lineAnimationGoingOn = false;
+		lineAnimCnt = 0;
 
 		ingameElements.SetActive(true);
 		HideMainMenu();
@@ -1268,9 +1270,14 @@ public class DotsManager : MonoBehaviour {
 	/// <summary>
 	/// The computer's move is frame-driven. When it is the opponent's turn in VS_GHOST, a line is
 	/// picked, shown red and blinked. The move is only committed after the blink, and
-	/// lineAnimationGoingOn stops a second pick while TURN is still OPPONENT_TURN.
+	/// lineAnimationGoingOn stops a second pick while TURN is still OPPONENT_TURN. Nothing moves
+	/// while the in-game panel is hidden by the pause menu or the main menu.
 	/// </summary>
 	void Update(){
+		
+		if(!ingameElements.activeSelf){
+			return;
+		}
 		
 		if(lineAnimationGoingOn){
 			

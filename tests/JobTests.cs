@@ -116,9 +116,17 @@ public class JobTests
         Assert.False(Play.Dots.GetLine(picked)._isFixed);
         Assert.False(Play.Dots.GetLine(picked)._lineButton);
 
-        Play.Run("wait 1");
+        Play.Run("click OnPauseButtonClick", "wait 1");
+        Assert.False(Play.Dots.GetLine(picked)._isFixed);
+        Play.Run("click OnResumeButtonClick", "wait 1");
         Assert.True(Play.Dots.GetLine(picked)._isFixed);
         Assert.Equal(Color.red, Play.Dots.GetLine(picked).lineSprite.color);
+        Assert.Equal(DotsManager.PLAYER_TURN, DotsManager.TURN);
+
+        // Back to the menu during the blink: the picked line is not played on the next board.
+        int free = Enumerable.Range(2, 23).First(id => !Play.Dots.GetLine(id)._isFixed);
+        Play.Run("tap " + free, "wait 0.1", "click OnMainMenuButtonClick", "wait 1", "click OnSinglePlayerClick", "click OnGoClick", "wait 1");
+        Assert.Equal(24, Play.Dots._availablelinesArray.Count);
         Assert.Equal(DotsManager.PLAYER_TURN, DotsManager.TURN);
     }
 
