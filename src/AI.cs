@@ -88,8 +88,8 @@ public class AI
 						currentPickId = i;
 					}
 					
-					int _numOfBoxes = BoxFormationTest(_availablelinesArray[currentPickId]);
-					if(_numOfBoxes == 0) //-- if selecting this option would not complete a box
+					int boxesClosed = BoxFormationTest(_availablelinesArray[currentPickId]);
+					if(boxesClosed == 0) //-- if selecting this option would not complete a box
 					{
 					    _newAvailablelinesArray = new List<int>();
 						for(int k = 0; k < _availablelinesArray.Count; k ++)
@@ -126,8 +126,8 @@ public class AI
 			
 			// Fallback when every line gives something away: pick randomly among the lines that
 			// hand over the fewest boxes.
-			int lowestNumOfBoxsROFLGeneraed = 99999;
-			List<int> lowestNumOfBoxsROFLGeneraedIdsList = new List<int>();
+			int lowestNumOfBoxesGiven = 99999;
+			List<int> lowestNumOfBoxesGivenIdsList = new List<int>();
 			for(int i = 0; i < _availablelinesArray.Count; i ++)
 			{
 				numOfBoxes = 0;
@@ -144,20 +144,20 @@ public class AI
 				}
 				_tempFixedLinesArray.Clear();
 
-				if(lowestNumOfBoxsROFLGeneraed > numOfBoxes)
+				if(lowestNumOfBoxesGiven > numOfBoxes)
 				{
-					lowestNumOfBoxsROFLGeneraed = numOfBoxes;
-					lowestNumOfBoxsROFLGeneraedIdsList.Clear();
-					lowestNumOfBoxsROFLGeneraedIdsList.Add(i);
+					lowestNumOfBoxesGiven = numOfBoxes;
+					lowestNumOfBoxesGivenIdsList.Clear();
+					lowestNumOfBoxesGivenIdsList.Add(i);
 				}
-				else if(lowestNumOfBoxsROFLGeneraed == numOfBoxes)
+				else if(lowestNumOfBoxesGiven == numOfBoxes)
 				{
-					lowestNumOfBoxsROFLGeneraedIdsList.Add(i);
+					lowestNumOfBoxesGivenIdsList.Add(i);
 				}
 			}
 			
-			int randomLeastBoxsArray = Random.Range(0, lowestNumOfBoxsROFLGeneraedIdsList.Count);
-			return _availablelinesArray[lowestNumOfBoxsROFLGeneraedIdsList[randomLeastBoxsArray]];
+			int randomLowestIndex = Random.Range(0, lowestNumOfBoxesGivenIdsList.Count);
+			return _availablelinesArray[lowestNumOfBoxesGivenIdsList[randomLowestIndex]];
 		}
 	}
 	
@@ -182,19 +182,19 @@ public class AI
 	/// <summary>
 	/// Tests if the player did not complete any box after this move
 	/// </summary>
-	/// <param name="Line">Line.</param>
-	private void TestForPlayerBehaviour(int Line)
+	/// <param name="lineId">Line identifier.</param>
+	private void TestForPlayerBehaviour(int lineId)
 	{
 		int k1 = 0;
 		// Records the line so the caller can clear its _isFixed mark afterwards.
-		_tempFixedLinesArray.Add(Line);
-		_dotsManager.GetLine(Line)._isFixed = true;
+		_tempFixedLinesArray.Add(lineId);
+		_dotsManager.GetLine(lineId)._isFixed = true;
 		
 		// Takes the line out of the working copy so the recursion never tests it again.
-		int _index = _newAvailablelinesArray.IndexOf(Line);
-		if(_index >= 0)
+		int index = _newAvailablelinesArray.IndexOf(lineId);
+		if(index >= 0)
 		{
-			_newAvailablelinesArray.RemoveAt(_index);
+			_newAvailablelinesArray.RemoveAt(index);
 		}
 		
 		//-- for sec analysis
@@ -202,14 +202,14 @@ public class AI
 		{
 			// Every line that would now close a box is assumed taken, and the chain is followed on
 			// from there.
-			int _numOfBoxes = BoxFormationTest(_newAvailablelinesArray[k1]);
-			if(_numOfBoxes != 0)
+			int boxesClosed = BoxFormationTest(_newAvailablelinesArray[k1]);
+			if(boxesClosed != 0)
 			{
-				numOfBoxes += _numOfBoxes;
+				numOfBoxes += boxesClosed;
 				TestForPlayerBehaviour(_newAvailablelinesArray[k1]);
 				// The count is added before and after the recursion, so each box in the chain
 				// counts twice; only relative totals are compared.
-				numOfBoxes += _numOfBoxes;
+				numOfBoxes += boxesClosed;
 			}
 		}
 	}
@@ -221,7 +221,7 @@ public class AI
 	/// <param name="lineId">Line identifier.</param>
 	private int BoxFormationTest(int lineId)
 	{
-		int numOfBoxes = 0;
+		int boxesClosed = 0;
 		
 		// Three neighbours means an edge line bordering one box; six means an inner line bordering
 		// two, listed as two groups of three.
@@ -235,7 +235,7 @@ public class AI
 			// neighbours can close two boxes at once.
 			if(line1._isFixed && line2._isFixed && line3._isFixed)
 			{
-				numOfBoxes ++;
+				boxesClosed ++;
 			}
 		}
 		else if(_dotsManager._lineConnnectionsArray[lineId].Count == 6)
@@ -246,7 +246,7 @@ public class AI
 			
 			if(line1._isFixed && line2._isFixed && line3._isFixed)
 			{
-				numOfBoxes ++;
+				boxesClosed ++;
 			}
 			
 			LineBetweenDots line4 = _dotsManager.GetLine(_dotsManager._lineConnnectionsArray[lineId][3]);
@@ -255,10 +255,10 @@ public class AI
 			
 			if(line4._isFixed && line5._isFixed && line6._isFixed)
 			{
-				numOfBoxes ++;
+				boxesClosed ++;
 			}
 		}
 		
-		return numOfBoxes;
+		return boxesClosed;
 	}
 }
