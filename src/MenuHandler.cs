@@ -7,7 +7,7 @@ using UnityEngine;
 public class MenuHandler : MonoBehaviour
 {
 	private GameObject dotsManager;
-	private DotsManager dotsManagaerScript;
+	private DotsManager dotsManagerScript;
 
 	//BUTTON TEXTURES
 	public GameObject buttonVsFriend;
@@ -27,10 +27,10 @@ public class MenuHandler : MonoBehaviour
     void Start()
     {
         dotsManager = GameObject.Find("DotsManager");
-        dotsManagaerScript = dotsManager.GetComponent<DotsManager>();
+        dotsManagerScript = dotsManager.GetComponent<DotsManager>();
         if (dotsManager == null)
 		{
-			Debug.LogError ("Dotsmanager not foind in scene");
+			Debug.LogError ("DotsManager not found in scene");
 		}
 
         redButtonBaseOpponent = Resources.Load("ButtonRed", typeof(Texture)) as Texture;
@@ -83,8 +83,8 @@ public class MenuHandler : MonoBehaviour
     public void OnBackPressed()
     {
         Debug.Log("OnBackPressed");        
-        dotsManagaerScript.HideBoardSelection();
-        dotsManagaerScript.ShowMainMenu();
+        dotsManagerScript.HideBoardSelection();
+        dotsManagerScript.ShowMainMenu();
     }
 	
 	public void OnGrid6x6Click()
@@ -121,34 +121,34 @@ public class MenuHandler : MonoBehaviour
 	public void OnGoClick()
 	{
         Debug.Log("OnGoClick:" + DotsManager.CURR_GRID_SIZE);
-        dotsManagaerScript.HideBoardSelection();
-        dotsManagaerScript.Init();
+        dotsManagerScript.HideBoardSelection();
+        dotsManagerScript.Init();
 	}
     
     #region WIN Scene clicks
     public void OnRestartButtonClick()
     {
         Debug.Log("OnRestartButtonClick");
-        dotsManagaerScript.RestartGame();
+        dotsManagerScript.RestartGame();
     }
     
     public void OnResumeButtonClick()
     {
         Debug.Log("OnResumeButtonClick");
 
-        dotsManagaerScript.ResumeGame();
+        dotsManagerScript.ResumeGame();
     }
     
     public void OnMainMenuButtonClick()
     {
         Debug.Log("OnMainMenuButtonClick");
         // The current game is discarded before going back to the main menu.
-        dotsManagaerScript.TrashCurrentGame();
-        dotsManagaerScript.ShowMainMenu();
+        dotsManagerScript.TrashCurrentGame();
+        dotsManagerScript.ShowMainMenu();
     }
 	public void OnFacebookShareClicked()
 	{
-        dotsManagaerScript.ShowShareDialog();
+        dotsManagerScript.ShowShareDialog();
 	}
 
     public void OnMoreGamesButtonClick()
@@ -197,9 +197,9 @@ public class MenuHandler : MonoBehaviour
 
     public void OnSinglePlayerClick()
 	{
-        dotsManagaerScript.ShowBoardSelection();
+        dotsManagerScript.ShowBoardSelection();
 		SetRolloverForGhostFriend ();
-		dotsManagaerScript.HideMainMenu();
+		dotsManagerScript.HideMainMenu();
     }
 	/// <summary>
 	/// Resets both opponent buttons to the base texture, then highlights the chosen one. Any type
