@@ -63,7 +63,7 @@ public class LineBetweenDots
         // and score slot.
         if(DotsManager.GAME_TYPE == DotsManager.GAME_TYPES.MULTI_PLAYER)
         {
-            if (_dotsManager.GetTurn() == 1)
+            if (_dotsManager.GetTurn() == DotsManager.PLAYER_TURN)
             {
                 if (_isFixed == false)
                 {
@@ -73,7 +73,7 @@ public class LineBetweenDots
         }
         else if(DotsManager.GAME_TYPE == DotsManager.GAME_TYPES.VS_GHOST)
         {
-            if (_dotsManager.GetTurn() == 1)
+            if (_dotsManager.GetTurn() == DotsManager.PLAYER_TURN)
             {
                 if (_isFixed == false)
                 {
@@ -83,14 +83,14 @@ public class LineBetweenDots
         }
         else if (DotsManager.GAME_TYPE == DotsManager.GAME_TYPES.VS_FRIEND)
         {
-            if (_dotsManager.GetTurn() == 1)
+            if (_dotsManager.GetTurn() == DotsManager.PLAYER_TURN)
             {
                 if (_isFixed == false)
                 {
                     LineSelection(_lineId, DotsManager.DOER_PLAYER);
                 }
             }
-            else if (_dotsManager.GetTurn() == 2)
+            else if (_dotsManager.GetTurn() == DotsManager.OPPONENT_TURN)
             {
                 if (_isFixed == false)
                 {
