@@ -109,7 +109,7 @@ public class DotsManager : MonoBehaviour {
 	public static int TURN;
 	private int _prevTurn;
 
-	private int _numOfRowsOFBlocks;
+	private int _numOfRowsOfBlocks;
 	private int _numOfColumnsOfBlocks;
 	private int _numOfRowsOfDots;
 	private int _numOfColumnsOfDots;
@@ -246,7 +246,6 @@ public class DotsManager : MonoBehaviour {
 				Object.Destroy(line._lineSprite);
 				line._lineButton = null;
 				line._lineSprite = null;
-				line = null;
 			}
 			_lineObjectsArray.Clear();
 			_lineObjectsArray = null;
@@ -258,7 +257,6 @@ public class DotsManager : MonoBehaviour {
 				Box box = _filledBoxArray[i];
 				Object.Destroy(box._box);
 				box._box = null;
-				box = null;
 			}
 			_filledBoxArray.Clear();
 			_filledBoxArray = null;
@@ -389,46 +387,46 @@ public class DotsManager : MonoBehaviour {
 		
 		if (CURR_GRID_SIZE == GRID_3x3) {
 			
-			_numOfRowsOFBlocks = 3;
+			_numOfRowsOfBlocks = 3;
 			_numOfColumnsOfBlocks = 3;
 			
 		} else if (CURR_GRID_SIZE == GRID_4x4) {
 			
-			_numOfRowsOFBlocks = 4;
+			_numOfRowsOfBlocks = 4;
 			_numOfColumnsOfBlocks = 4;
 			
 		} else if (CURR_GRID_SIZE == GRID_5x5) {
 			
-			_numOfRowsOFBlocks = 5;
+			_numOfRowsOfBlocks = 5;
 			_numOfColumnsOfBlocks = 5;
 			
 		} else if (CURR_GRID_SIZE == GRID_6x6) {
 			
-			_numOfRowsOFBlocks = 6;
+			_numOfRowsOfBlocks = 6;
 			_numOfColumnsOfBlocks = 6;
 			
 		} else if (CURR_GRID_SIZE == GRID_7x7) {
 			
-			_numOfRowsOFBlocks = 7;
+			_numOfRowsOfBlocks = 7;
 			_numOfColumnsOfBlocks = 7;
 			
 		}
 		
 		// A board of n blocks needs n+1 dots per side, for example 3x3 blocks use 4x4 dots.
-		_numOfRowsOfDots = _numOfRowsOFBlocks + 1;
+		_numOfRowsOfDots = _numOfRowsOfBlocks + 1;
 		_numOfColumnsOfDots = _numOfColumnsOfBlocks + 1;
 		
 		// The board area leaves a 40-unit horizontal margin and 240 units vertically for the HUD.
 		// For example, a 720-wide screen on 3x3 gives (720-40)/3 = 226 per block.
 		float screenWidth = SCREEN_WIDTH_NGUI - 40;
 		float screenHeight = SCREEN_HEIGHT_NGUI - 240;
-		_blockWidth=(int)(screenWidth / (float)_numOfColumnsOfBlocks);
-		_blockHeight=(int)(screenHeight / (float)_numOfRowsOFBlocks);
+		_blockWidth=(int)(screenWidth / _numOfColumnsOfBlocks);
+		_blockHeight=(int)(screenHeight / _numOfRowsOfBlocks);
 		
 		// This shifts the board so it is centred on the origin. With 3 blocks of 226, x starts at
 		// -(1.5*226) = -339. The extra -20 on y lowers the grid slightly.
 		_startPointXPosition = (int)-((_numOfColumnsOfBlocks / 2f) * _blockWidth);
-		_startPointYPosition = (int)-((_numOfRowsOFBlocks / 2f) * _blockHeight)-20;
+		_startPointYPosition = (int)-((_numOfRowsOfBlocks / 2f) * _blockHeight)-20;
 		
 		_dotsRowArray = new List<List<ScreenDots>> ();
 		_lineObjectsArray = new List<LineBetweenDots>();
@@ -869,7 +867,6 @@ public class DotsManager : MonoBehaviour {
 	/* Draw all dots at proper positions */
 	void DrawDots() {
 		
-		int id = 0;
 		for (int i = 0; i < _numOfRowsOfDots; i++) {
 			
 			_dotsColumnArray = new List<ScreenDots>();
@@ -879,7 +876,6 @@ public class DotsManager : MonoBehaviour {
 				ScreenDots dot = new ScreenDots(i, j, _blockWidth, _blockHeight, _startPointXPosition, _startPointYPosition);
 				dot.name = "Dot";
 				_dotsColumnArray.Add(dot);
-				id += 1;
 			}
 			
 			_dotsRowArray.Add(_dotsColumnArray);
@@ -975,7 +971,6 @@ public class DotsManager : MonoBehaviour {
 	
 	public void DestroyLine (GameObject line) {
 		Object.Destroy(line);
-		line = null;
 	}
 	
 	private void UpdationsOnBoxFormed(ScreenDots dot,int Doer){
@@ -1002,7 +997,7 @@ public class DotsManager : MonoBehaviour {
 		
 		// The game ends once every box is filled. For example, 3x3 ends when the 9th box is
 		// recorded.
-		if (_filledBoxArray.Count == (_numOfColumnsOfBlocks * _numOfRowsOFBlocks)) {
+		if (_filledBoxArray.Count == (_numOfColumnsOfBlocks * _numOfRowsOfBlocks)) {
 			CalculateScore();
 			StartCoroutine(GameOver ());
 		}
@@ -1137,7 +1132,7 @@ public class DotsManager : MonoBehaviour {
 
 		// Stars scale with the player's share of the boxes and are rounded up. For example, 4 of 9
 		// boxes gives 2.22, which becomes 3 stars. Zero boxes gives no stars.
-		float fnumOfStars = ((float)(_numOfboxesOfPlayer) / ((float)(_numOfboxesOfPlayer + _numOfboxesOfAI))*5f);
+		float fnumOfStars = (float)_numOfboxesOfPlayer / (_numOfboxesOfPlayer + _numOfboxesOfAI) * 5f;
 
 		int inumOfStars = (int)Mathf.Ceil(fnumOfStars);
 
